@@ -1,0 +1,5 @@
+public enum SceneName {
+	clear_sky,
+	castle,
+	comingsoon
+}
