@@ -218,9 +218,8 @@ public class OMTLoadWaypointData_CSV_CS : MonoBehaviour
 
             if (waypointDataAllocation == WaypointDataAllocationMethods.Replace) //Replace existing data method
             {
-                // The component takes this list instance itself, not a copy, so later changes to
-                // waypointDataLoaded also change the component's groups.
-                omtComponent.waypointGroups = waypointDataLoaded;
+                // The component takes a copy, so later loads leave its groups as they are.
+                omtComponent.waypointGroups = new List<OMT_CS.WayPointsClass>(waypointDataLoaded);
             }
             if (waypointDataAllocation == WaypointDataAllocationMethods.AddToStart) //Add to start of existing data
             {

@@ -40,9 +40,12 @@ public class OMTSaveWaypointData_CSV_CS : MonoBehaviour {
 				StartCoroutine(SaveWaypointData(omtComponent.waypointGroups));
 			}
 
-			//Save OMT Settings
+			//Save OMT Settings, with an empty waypoint table
 			if (dataToSave == DataSaveOptions.OMTSettings)
+			{
 				StartCoroutine(SaveOMTSettings());
+				StartCoroutine(SaveWaypointData(new List<OMT_CS.WayPointsClass>()));
+			}
 
 			//Save Waypoint Data
 			if (dataToSave == DataSaveOptions.WaypointData){
@@ -52,7 +55,7 @@ public class OMTSaveWaypointData_CSV_CS : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Builds the settings text only; it reaches disk solely through SaveWaypointData, which writes
+	/// Builds the settings text only; it reaches disk through SaveWaypointData, which writes
 	/// it ahead of the waypoint table.
 	/// </summary>
 	public IEnumerator SaveOMTSettings()
@@ -116,10 +119,12 @@ public class OMTSaveWaypointData_CSV_CS : MonoBehaviour {
 
 	public IEnumerator SaveWaypointData(List<OMT_CS.WayPointsClass> waypointGroups)
 	{
-		// List.Reverse reorders the tracker's own list in place, so every save with this flag
-		// flips the stored order again.
+		// A reversed copy is written, so the tracker's own list keeps its order.
 		if (reverseWaypointGroupOrder)
+		{
+			waypointGroups = new List<OMT_CS.WayPointsClass>(waypointGroups);
 			waypointGroups.Reverse();
+		}
 
 		if (prefixFileNameWithDateAndTime)
 			finalFileName = fileName + " - " + System.DateTime.Now.ToString("MM-dd-yyyy - HH-mm-ss") + "." + fileExtension;
