@@ -1,3 +1,4 @@
+using System.Linq;
 using Facebook;
 using UnityEngine;
 using Xunit;
@@ -113,6 +114,12 @@ public class FacebookTests
 		Assert.Contains("\"to\":[\"a\"", invited);
 		fb.CallFBLogout();
 		Assert.False(FB.IsLoggedIn);
+	}
+
+	[Fact]
+	public void SaveMeCostsTheFibonacciNumberOfItsTimes()
+	{
+		Assert.Equal(new[] { 1, 1, 2, 3, 5, 8 }, Enumerable.Range(0, 6).Select(FibUtil.GetFibOf));
 	}
 
 	[Fact]

@@ -11,8 +11,7 @@ public class LevelTests
 	[Fact]
 	public void BackButtonPausesAndResumesButNotWhileADialogShows()
 	{
-		World.Level(0, levelBase => levelBase.AddComponent<BackButton>().gameManager = levelBase);
-		GameObject levelBase = GameObject.Find("level_base");
+		GameObject levelBase = World.Level(0, level => level.AddComponent<BackButton>().gameManager = level).gameObject;
 		levelBase.SendMessage("onBackButton");
 		Assert.True(GameManager.s_GamePauseArg.Pause);
 		Assert.Equal(0, Time.timeScale);
@@ -187,7 +186,6 @@ public class LevelTests
 		Assert.Equal(SceneName.clear_sky, SceneManager.getScene("clear_sky"));
 		Assert.Equal(SceneName.comingsoon, SceneManager.getScene("level9"));
 		Assert.Equal("comingsoon", SceneManager.GetSceneName(2));
-		Assert.Equal(new[] { 1, 1, 2, 3, 5, 8 }, Enumerable.Range(0, 6).Select(FibUtil.GetFibOf));
 	}
 
 	[Fact]
