@@ -55,7 +55,7 @@ public class OMTSaveWaypointData_CSV_CS : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Builds the settings text only; it reaches disk through SaveWaypointData, which writes
+	/// Builds the settings text only; it reaches disk solely through SaveWaypointData, which writes
 	/// it ahead of the waypoint table.
 	/// </summary>
 	public IEnumerator SaveOMTSettings()
