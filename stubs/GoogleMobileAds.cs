@@ -70,7 +70,7 @@ namespace GoogleMobileAds.Api
 	{
 		public static BannerView last;
 		public readonly AdSize size;
-		public bool showing, loaded;
+		public bool showing;
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
 		{
@@ -78,7 +78,7 @@ namespace GoogleMobileAds.Api
 			last = this;
 		}
 
-		public void LoadAd(AdRequest request) { loaded = true; }
+		public void LoadAd(AdRequest request) { }
 		public void Show() { showing = true; }
 		public void Hide() { showing = false; }
 	}

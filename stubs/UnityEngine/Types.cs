@@ -17,7 +17,6 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 
 		// Turns a towards b as directions and moves its length linearly; t is clamped to 0..1.
 		public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
