@@ -170,8 +170,9 @@ public class OMTLoadWaypointData_CSV_CS : MonoBehaviour
             for (int c = 1; c < waypointsGroup.Length; c++)
             {
                 string waypointsGroupTyped = waypointsGroup[c]; //Texting waypointGroup separatley for convienence only
-                // Line 0 of each group is the rest of the '*' line and is skipped. Every later
-                // line is one waypoint and must hold at least 14 ';' separated fields.
+                // Line 0 of each group is the rest of the '*' line and is skipped, as are blank
+                // lines. Every other line is one waypoint and must hold at least 14 ';' separated
+                // fields.
                 waypointdata = waypointsGroupTyped.Split('\n'); //Breaks the line down into separate elements in the array, this one splits by the \n character.
 
                 OMT_CS.WayPointsClass newWaypointGroup = new OMT_CS.WayPointsClass();
@@ -182,6 +183,8 @@ public class OMTLoadWaypointData_CSV_CS : MonoBehaviour
 
                 for (int w = 1; w < waypointdata.Length; w++)
                 {
+                    if (waypointdata[w].Trim().Length == 0)
+                        continue;
                     waypointdataElements = waypointdata[w].Split(';');
 
                     // id, active state and waypointTotal are set again on every line, so the group

@@ -49,6 +49,7 @@ public class OMTSaveWaypointData_CSV_CS : MonoBehaviour {
 
 			//Save Waypoint Data
 			if (dataToSave == DataSaveOptions.WaypointData){
+				omtSettingsToWrite = "";
 				StartCoroutine(SaveWaypointData(omtComponent.waypointGroups));
 			}
 		}

@@ -79,6 +79,10 @@ public class OmtTests
 		Assert.True(groups[0].activeWaypointGroup);
 		Assert.Equal(4, tracker.waypointCountCurrentTotal);
 		Assert.Equal(2, tracker.waypointCountActiveTotal);
+
+		saver.dataToSave = OMTSaveWaypointData_CSV_CS.DataSaveOptions.WaypointData;
+		Save("waypoints", Group("B", 1));
+		Assert.StartsWith("Waypoint Group ID;", File.ReadAllText(Path.Combine(dir, "waypoints.csv")));
 	}
 
 	[Fact]
@@ -87,6 +91,9 @@ public class OmtTests
 		saver.dataToSave = OMTSaveWaypointData_CSV_CS.DataSaveOptions.WaypointData;
 		Save("a", Group("A1", 1), Group("A2", 2));
 		Save("b", Group("B", 3));
+		// Groups and the file may end with a newline, as an edited file does.
+		string a = Path.Combine(dir, "a.csv");
+		File.WriteAllText(a, File.ReadAllText(a).Replace("*", "\n*") + "\n");
 		loader.loadMethod = OMTLoadWaypointData_CSV_CS.LoadMethods.Waypoints;
 
 		Load("a", OMTLoadWaypointData_CSV_CS.WaypointDataAllocationMethods.Replace);
