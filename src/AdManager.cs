@@ -15,6 +15,7 @@ public class AdManager : MonoBehaviour {
  
 	static void InitInterstitialAD()
 	{
+		if (s_interstitial != null) s_interstitial.Destroy ();
 		s_interstitial = new InterstitialAd (interstitial_ID);
 		s_interstitial.AdLoaded += HandleAdLoaded;
 		s_interstitial.AdFailedToLoad += HandleAdFailedToLoad;

@@ -213,7 +213,7 @@ public class FaceBookUtil : MonoBehaviour {
 				PropManager.addProp(PropManager.PropType.diamond, num);
 				if (num > 0) { DoDiamondAni(num); }
 				Invoke("CheckDialogAfterAskFriend",2f);
-				PlayerPrefs.SetInt("ask_on_facebook_reward",DateTime.Now.DayOfYear);
+				if (num > 0) { PlayerPrefs.SetInt("ask_on_facebook_reward",DateTime.Now.DayOfYear); }
 				AndroidBridge.unityShowToast("You are rewarded " + num + " diamonds");
 			}
 		}

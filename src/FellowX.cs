@@ -70,9 +70,10 @@ public class FellowX : MonoBehaviour {
 			if(targetVel < 0)
 			{
 			 	return;
-			 } else if(transform.position.x > mNeverBigThanThisPos){
+			 } else if(transform.position.x >= mNeverBigThanThisPos){
 				float xPos = mNeverBigThanThisPos;
 				newPos.Set(xPos, transform.position.y, transform.position.z); 
+				transform.position = newPos;
 			} else {
 			  //fix: if the mario enter the first screen , do not let him out him , as if there was a wall that inpassed
 			  float screenWidthForThisCamera = mWholeScreenWidth / screenPercent;

@@ -71,7 +71,7 @@ public class JumpAllCoin : MonoBehaviour {
 			}
 		}
 	
-		curSpritid ++;
+		if(needChangeFrames) curSpritid ++;
 		curSpritid = curSpritid % coins_num;
 	}
 }

@@ -74,7 +74,7 @@ public class LevelTests
 		character.position = new Vector3(100, 0, 0);
 		World.Frames(50);
 		float stopped = cam.position.x;
-		Assert.True(stopped > 6.4f);
+		Assert.Equal(6.4f, stopped, 0.001f);
 		character.position = new Vector3(200, 0, 0);
 		World.Frames(5);
 		Assert.Equal(stopped, cam.position.x);
@@ -103,10 +103,10 @@ public class LevelTests
 	public void CoinsJumpAndTurnExceptHiddenOnes()
 	{
 		JumpAllCoin jump = Coins(false);
-		World.Frames(3);
+		World.Frames(5);
 		Transform shown = jump.transform.GetChild(0), hidden = jump.transform.GetChild(1);
 		Assert.InRange(shown.position.y, 1.01f, 1.16f);
-		Assert.NotEqual(0, shown.GetComponentInChildren<tk2dSprite>().spriteId);
+		Assert.Equal(1, shown.GetComponentInChildren<tk2dSprite>().spriteId);
 		Assert.Equal(1, hidden.position.y);
 	}
 
