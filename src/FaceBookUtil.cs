@@ -158,7 +158,7 @@ public class FaceBookUtil : MonoBehaviour {
 			{
 				maxRecipients = int.Parse(FriendSelectorMax);
 			}
-			catch (Exception e)
+			catch (Exception)
 			{}
 		}
 		
@@ -202,7 +202,7 @@ public class FaceBookUtil : MonoBehaviour {
 			log = "Success Response:" + result.Text;
 			int num = 0;
 			Dictionary<string,object> smap = Facebook.MiniJSON.Json.Deserialize(result.Text) as Dictionary<string,object>;
-			object obj=0;
+			object obj;
 			if(smap.TryGetValue("to",out obj) && obj is List<object>){
 				List<object> outObj=obj as List<object>;
 				num = outObj.Count/5;

@@ -34,7 +34,7 @@ public class FellowX : MonoBehaviour {
 		if (tMapObj == null) {
 			Debug.LogError("mTileMap is null");
 		} else {
-			mTileMap = (tk2dTileMap) tMapObj.GetComponent<tk2dTileMap>();
+			mTileMap = tMapObj.GetComponent<tk2dTileMap>();
 		}
 
 
@@ -71,8 +71,7 @@ public class FellowX : MonoBehaviour {
 			{
 			 	return;
 			 } else if(transform.position.x >= mNeverBigThanThisPos){
-				float xPos = mNeverBigThanThisPos;
-				newPos.Set(xPos, transform.position.y, transform.position.z); 
+				newPos.Set(mNeverBigThanThisPos, transform.position.y, transform.position.z); 
 				transform.position = newPos;
 			} else {
 			  //fix: if the mario enter the first screen , do not let him out him , as if there was a wall that inpassed

@@ -87,7 +87,7 @@ public class OMTLoadWaypointData_CSV_CS : MonoBehaviour
             // the existing reference stays.
             if (findPreviousGameObjects == true)
             {
-                GameObject foundTrackThis = (GameObject)GameObject.Find(omtSettingsdata[1]); //To find GameObjects you need to convert them from string to object
+                GameObject foundTrackThis = GameObject.Find(omtSettingsdata[1]); //Finds the GameObject by the name that was saved
                 if (foundTrackThis != null)
                 {
                     omtComponent.trackThis = foundTrackThis;
@@ -131,7 +131,7 @@ public class OMTLoadWaypointData_CSV_CS : MonoBehaviour
 
             if (findPreviousGameObjects == true)
             {
-                GameObject foundoffsetWithThisObjectPosition = (GameObject)GameObject.Find(omtSettingsdata[27]); //To find GameObjects you need to convert them from string to object
+                GameObject foundoffsetWithThisObjectPosition = GameObject.Find(omtSettingsdata[27]); //Finds the GameObject by the name that was saved
                 if (foundoffsetWithThisObjectPosition != null)
                 {
                     omtComponent.offsetWithThisObjectPosition = foundoffsetWithThisObjectPosition;

@@ -17,7 +17,7 @@ public class SceneManager : UnityEngine.MonoBehaviour {
 	
 	public static string GetSceneName(int order)
 	{
-		return Enum.GetName(typeof(global::SceneName), order);
+		return Enum.GetName(typeof(SceneName), order);
 	}
 	
 }

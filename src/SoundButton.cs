@@ -22,7 +22,7 @@ public class SoundButton : MonoBehaviour {
 		}
 
 		
-		var isOn = isSoundOn == 0? false:true;
+		bool isOn = isSoundOn != 0;
 		AudioListener.volume = (isOn? 1f:0f);
 		
 	}
