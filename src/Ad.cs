@@ -9,17 +9,17 @@ public class Ad : MonoBehaviour
 	public static bool SHOW_BAR_AD_ALL_THE_TIME;
 	public static bool IsBarADShowing { get { return isBarADShowing; } }
 
-	public static  bool enanleAD=true;
-	public static bool enanleInterstitialAD = true;
+	public static  bool enableAD=true;
+	public static bool enableInterstitialAD = true;
 	void Awake ()
 	{
 		int count = PropManager.getBuyPropCount (PropManager.PropType.noad);
 		if (count >= 1) {
 
-			enanleAD=false;
-			enanleInterstitialAD = false;
+			enableAD=false;
+			enableInterstitialAD = false;
 		}
-		if (enanleAD&& Application.platform == RuntimePlatform.IPhonePlayer) {
+		if (enableAD&& Application.platform == RuntimePlatform.IPhonePlayer) {
 
 			Chartboost.cacheInterstitial(CBLocation.Default);
 			AdManager.initAndRequest();
@@ -27,7 +27,7 @@ public class Ad : MonoBehaviour
 	}
 	void Start(){
 
-		if (!enanleAD) {
+		if (!enableAD) {
 			return;
 		}
 
@@ -39,7 +39,7 @@ public class Ad : MonoBehaviour
 	}
 	private void OnDestroy(){
 
-		if (!enanleAD) {
+		if (!enableAD) {
 			return;
 		}
 		
@@ -48,7 +48,7 @@ public class Ad : MonoBehaviour
 	public static void showBarAD ()
 	{
 
-		if (!enanleAD) {
+		if (!enableAD) {
 			return;
 		}
 		if (Application.platform == RuntimePlatform.Android) {
@@ -62,7 +62,7 @@ public class Ad : MonoBehaviour
 	
 		public static void hideBarAD ()
 	{
-		if (!enanleAD) {
+		if (!enableAD) {
 			return;
 		}
 		if (Application.platform == RuntimePlatform.Android) {
@@ -84,14 +84,14 @@ public class Ad : MonoBehaviour
 	public static void showInterstitialAD ()
 	{
 
-		if(GameManager.IS_TEACH_SENCE){
+		if(GameManager.IS_TEACH_SCENE){
 			return;
 		}
 
-		if (!enanleAD) {
+		if (!enableAD) {
 			return;
 		}
-		if (!enanleInterstitialAD) {
+		if (!enableInterstitialAD) {
 			return;
 		}
 
@@ -174,10 +174,10 @@ public class Ad : MonoBehaviour
 
 	public static void hideInterstitialAD ()
 	{
-		if (!enanleAD) {
+		if (!enableAD) {
 			return;
 		}
-		if (!enanleInterstitialAD) {
+		if (!enableInterstitialAD) {
 			return;
 		}
 		if (Application.platform == RuntimePlatform.Android) {

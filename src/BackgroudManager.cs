@@ -10,7 +10,7 @@ public class BackgroudManager : MonoBehaviour {
 		Camera cam = GetComponentInChildren<Camera> ();
 		
 		//来到城堡场景
-		if (GameManager.getCurrentScene ().Equals (SceneName.castle.ToString ()) && !GameManager.IS_TEACH_SENCE) {
+		if (GameManager.getCurrentScene ().Equals (SceneName.castle.ToString ()) && !GameManager.IS_TEACH_SCENE) {
 			if (backgroud != null) {
 				backgroud.SetActive (true);
 			}

@@ -201,12 +201,12 @@ public class FaceBookUtil : MonoBehaviour {
 		{
 			log = "Success Response:" + result.Text;
 			int num = 0;
-			Dictionary<string,object> smap = Facebook.MiniJSON.Json.Deserialize(result.Text) as Dictionary<string,object>;
+			Dictionary<string,object> response = Facebook.MiniJSON.Json.Deserialize(result.Text) as Dictionary<string,object>;
 			object obj;
-			if(smap.TryGetValue("to",out obj) && obj is List<object>){
-				List<object> outObj=obj as List<object>;
-				num = outObj.Count/5;
-				if(outObj.Count >0 ) num ++;
+			if(response.TryGetValue("to",out obj) && obj is List<object>){
+				List<object> recipients=obj as List<object>;
+				num = recipients.Count/5;
+				if(recipients.Count >0 ) num ++;
 			}
 			if(PlayerPrefs.GetInt("ask_on_facebook_reward",0) != DateTime.Now.DayOfYear) {
 				

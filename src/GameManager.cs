@@ -5,8 +5,8 @@ public class GamePauseArg {
 }
 
 public class GameManager : MonoBehaviour {
-	public static bool IS_TEACH_SENCE;
-	public static bool sIsLowPerformaceDevice;
+	public static bool IS_TEACH_SCENE;
+	public static bool sIsLowPerformanceDevice;
 	public static string s_facebook_link_name = "2D Platform Game";
 	public static GamePauseArg s_GamePauseArg = new GamePauseArg();
 
@@ -15,8 +15,8 @@ public class GameManager : MonoBehaviour {
 
 	void Awake () {
 		//the tutorial's level number is negative
-		IS_TEACH_SENCE = GameCommonVar.getLevelInfo().levelNum < 0;
-		sIsLowPerformaceDevice = SystemInfo.systemMemorySize < 1024;
+		IS_TEACH_SCENE = GameCommonVar.getLevelInfo().levelNum < 0;
+		sIsLowPerformanceDevice = SystemInfo.systemMemorySize < 1024;
 	}
 
 	public static string getCurrentScene () {

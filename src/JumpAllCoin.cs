@@ -9,7 +9,7 @@ public class JumpAllCoin : MonoBehaviour {
 	public float jumpHeight = 0.16f;
 	private float startTime;
 	public int coinsFrameNum = 6; //eachpicture=1000/frame 
-	private int curSpritid;
+	private int curSpriteId;
 	private string[] coinsName;
 	private Vector3 tmpV;
 	private GameObject character;
@@ -38,13 +38,13 @@ public class JumpAllCoin : MonoBehaviour {
 	
 	void onItweenUpdate(float value){
 
-		if(GameManager.sIsLowPerformaceDevice){
+		if(GameManager.sIsLowPerformanceDevice){
 			iTween.Stop(this.gameObject); 
 			return;
 		}	
-		float time = (Time.time-startTime)*1000;
+		float elapsedMs = (Time.time-startTime)*1000;
 		bool needChangeFrames = false;
-		if(time >= (1000/coinsFrameNum)){
+		if(elapsedMs >= (1000/coinsFrameNum)){
 			startTime = Time.time;
 			needChangeFrames = true;
 		}
@@ -65,13 +65,13 @@ public class JumpAllCoin : MonoBehaviour {
 			if(needChangeFrames){
 				var spriteC = childGameObject.GetComponent<tk2dSprite>();
 				if(spriteC != null){
-					int id = spriteC.GetSpriteIdByName(coinsName[curSpritid]) ;
+					int id = spriteC.GetSpriteIdByName(coinsName[curSpriteId]) ;
 					spriteC.SetSprite(id);
 				}
 			}
 		}
 	
-		if(needChangeFrames) curSpritid ++;
-		curSpritid = curSpritid % coins_num;
+		if(needChangeFrames) curSpriteId ++;
+		curSpriteId = curSpriteId % coins_num;
 	}
 }

@@ -23,7 +23,7 @@ public class Teach : MonoBehaviour {
 	public static GameObject sCurrentTeachPop;
 	
 	public static void TryToReset(TeachType type){
-		if(GameManager.IS_TEACH_SENCE){
+		if(GameManager.IS_TEACH_SCENE){
 			if(sCurrentTeachType == type){
 				ResetCurrentTeachType();
 			}

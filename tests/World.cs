@@ -16,7 +16,7 @@ static class World
 		Time.timeScale = 1;
 		DialogHelper.isShowing = false;
 		GameManager.s_GamePauseArg.Pause = false;
-		Ad.enanleAD = Ad.enanleInterstitialAD = true;
+		Ad.enableAD = Ad.enableInterstitialAD = true;
 		Teach.ResetCurrentTeachType();
 		typeof(FaceBookUtil).GetField("s_isInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		typeof(AdManager).GetField("s_bannerView", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
